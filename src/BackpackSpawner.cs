@@ -12,6 +12,6 @@ public class BackpackSpawner : MonoBehaviour
 		// PlayerPrefs returns 0 when nothing is saved, so Packs[0] is the starting pack.
 		BackNumber = PlayerPrefs.GetInt("BackNumber");
 		
-		Instantiate(Packs[BackNumber], transform.position, Quaternion.identity);
+		Instantiate(Packs[System.Math.Min(BackNumber, Packs.Length - 1)], transform.position, Quaternion.identity);
 	}
 }

@@ -15,7 +15,8 @@ public class DragDrop : MonoBehaviour
 	{
 
 		GameObject.Find("Coins").GetComponent<Coins>().coins += Value;
-		gameObject.tag = RedTag;
+		if (!selected)
+			gameObject.tag = RedTag;
 
 	}
 

@@ -40,7 +40,7 @@ namespace UnityEngine
 
 		public void SetActive(bool value) => activeSelf = value;
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-		public static GameObject Find(string name) => Scene.objects.Find(g => g.activeSelf && g.name == name);
+		public static GameObject Find(string name) => Scene.objects.Find(g => g.name == name);
 
 		public T AddComponent<T>() where T : Component, new()
 		{
@@ -118,7 +118,7 @@ namespace UnityEngine
 	public struct Vector3(float x, float y)
 	{
 		public float x = x, y = y;
-		public override string ToString() => $"({x:0.##}, {y:0.##})";
+		public override string ToString() => $"({x}, {y})";
 	}
 
 	public struct Vector2(float x, float y)

@@ -1,7 +1,7 @@
 using System.Diagnostics;
 using Xunit;
 
-// A frame is 0.02 s; items spawn at (0, 0) every 2 s; part i holds the state after command i.
+// Part i holds the state after command i.
 public class GameTests
 {
 	static string Folder(string prefs = "")
@@ -15,7 +15,7 @@ public class GameTests
 	{
 		using var p = Process.Start(new ProcessStartInfo("dotnet", AppContext.BaseDirectory + "Example.dll")
 			{ WorkingDirectory = dir ?? Folder(), RedirectStandardInput = true, RedirectStandardOutput = true });
-		p.StandardInput.Write(commands + "\n");
+		p.StandardInput.WriteLine(commands);
 		p.StandardInput.Close();
 		var output = p.StandardOutput.ReadToEnd();
 		p.WaitForExit();
@@ -78,6 +78,7 @@ public class GameTests
 		var dir = Folder("coins=1");
 		Assert.Contains("Pack0(Clone)", Play("click Top", dir)[1]);
 		Assert.Contains("Pack1(Clone)", Play("wait 0", dir)[1]);
+		Assert.Contains("Pack3", Play("wait 0", Folder("BackNumber=4"))[1]);
 	}
 
 	[Fact]
