@@ -43,10 +43,8 @@ public class OutfitScript : MonoBehaviour
     private void Start()
     {
         spriteRenderer = GetComponent<SpriteRenderer>();
-        var Leftswitch = Left.GetComponent<Button>();
-        Leftswitch.onClick.AddListener(LeftVoid);
-        var Rightswitch = Right.GetComponent<Button>();
-        Rightswitch.onClick.AddListener(RightVoid);
+        Left.onClick.AddListener(LeftVoid);
+        Right.onClick.AddListener(RightVoid);
     }
 
     private void Update()

@@ -91,26 +91,20 @@ public class Spawner : MonoBehaviour
 		BackNumber = PlayerPrefs.GetInt("BackNumber");
 
 
-		var Topswitch = Top.GetComponent<Button>();
-		Topswitch.onClick.AddListener(Tier);
+		Top.onClick.AddListener(Tier);
 
-		var Midswitch = Mid.GetComponent<Button>();
-		Midswitch.onClick.AddListener(Decrease);
+		Mid.onClick.AddListener(Decrease);
 
-		var Botswitch = Bot.GetComponent<Button>();
-		Botswitch.onClick.AddListener(Spawning);
+		Bot.onClick.AddListener(Spawning);
 
 
-		var Escswitch = Esc.GetComponent<Button>();
-		Escswitch.onClick.AddListener(Quitter);
+		Esc.onClick.AddListener(Quitter);
 
 		
-		var Policyswitch = Policy.GetComponent<Button>();
-		Policyswitch.onClick.AddListener(PrivacyOpener);
+		Policy.onClick.AddListener(PrivacyOpener);
 
 		
-		var Shopswitch = Shop.GetComponent<Button>();
-		Shopswitch.onClick.AddListener(ShopOpener);
+		Shop.onClick.AddListener(ShopOpener);
 	}
 
 	private void Update()
