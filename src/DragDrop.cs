@@ -28,17 +28,17 @@ public class DragDrop : MonoBehaviour
 
     private void Update()
 	{
-		if (selected == true)
+		if (selected)
 		{
 			Vector2 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			transform.position = new Vector2(mousePos.x, mousePos.y);
+			transform.position = mousePos;
 
-			transform.gameObject.tag = BlueTag;
+			gameObject.tag = BlueTag;
 
 			if (Input.GetMouseButtonUp(0))
 			{
 				selected = false;
-				transform.gameObject.tag = RedTag;
+				gameObject.tag = RedTag;
 			}
 		}
 	}

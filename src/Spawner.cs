@@ -115,7 +115,7 @@ public class Spawner : MonoBehaviour
 			timeBtwSpawn = StartTimeBtwSpawn;
 
 			Cooldown.fillAmount = 1;
-			if (SecondSpawn == true)
+			if (SecondSpawn)
 			{
 				Instantiate(obstaclePatterns[1]);
 			}
@@ -146,6 +146,6 @@ public class Spawner : MonoBehaviour
 
 		// Price is 100·BackNumber³, so tier 2 costs 800 and tier 3 costs 2700. It is computed
 		// after saving and display, so those catch up next frame.
-		IncreaseTier = BackNumber * (100 * BackNumber) * BackNumber;
+		IncreaseTier = 100 * BackNumber * BackNumber * BackNumber;
 	}
 }
