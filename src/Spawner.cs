@@ -72,7 +72,7 @@ public class Spawner : MonoBehaviour
 		AdTime = StartTimeBtwSpawn * 22;
 	}
 
-	void Quitter()
+	void ShopCloser()
 	{
 		ShopButton.SetActive(false);
 	}
@@ -98,7 +98,7 @@ public class Spawner : MonoBehaviour
 		Bot.onClick.AddListener(Spawning);
 
 
-		Esc.onClick.AddListener(Quitter);
+		Esc.onClick.AddListener(ShopCloser);
 
 		
 		Policy.onClick.AddListener(PrivacyOpener);
